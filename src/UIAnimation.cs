@@ -91,8 +91,7 @@ public class UIAnimation : MonoBehaviour
 	{
 		yield return new WaitForSeconds(waitTime);
 		float timer = 0;
-		// Only counts upward; when from is not below to the text is never changed.
-		while (timer < t && from < to)
+		while (timer < t)
 		{
 			yield return 1;
 			timer += Time.deltaTime;

@@ -73,8 +73,7 @@ public class UILevel : MonoBehaviour
         Name = lev.Name;
         Star = lev.Star;
         Lock = lev.Lock;
-        // Each call adds another listener, so repeated updates fire OnClickLevel several times per
-        // tap.
+        btnBg.onClick.RemoveAllListeners();
         btnBg.onClick.AddListener(()=> 
         {
             if(OnClickLevel != null)

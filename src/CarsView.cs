@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CarsView : MonoBehaviour {
+	public Text txtCoin;
+	public Text txtTickets;
+}

@@ -1,0 +1,6 @@
+public class Level {
+	public int Index;
+	public string Name;
+	public int Star;
+	public bool Lock;
+}
