@@ -33,7 +33,7 @@ public class UILevel : MonoBehaviour
             {
                 for (int i = 0; i < imgStars.Length; i++)
                 {
-                    imgStars[i].gameObject.SetActive(value > i ? true : false);
+                    imgStars[i].gameObject.SetActive(value > i);
                 }
             }
         }
