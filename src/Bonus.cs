@@ -50,14 +50,14 @@ public class Bonus : MonoBehaviour {
 	/// </summary>
 	IEnumerator StartGame() {
 		float timer = 0;
-		float s = UnityEngine.Random.Range(1500, 2000);
+		float peakSpeed = UnityEngine.Random.Range(1500, 2000);
 		float speed = 0;
-		int t = UnityEngine.Random.Range(7, 11);
-		// The last frame can push timer past t, so curve input may slightly exceed 1.
-		while (timer <= t) {
+		int duration = UnityEngine.Random.Range(7, 11);
+		// The last frame can push timer past duration, so curve input may slightly exceed 1.
+		while (timer <= duration) {
 			yield return 1;
 			timer += Time.deltaTime;
-			speed = ac.Evaluate(timer / t) * s;
+			speed = ac.Evaluate(timer / duration) * peakSpeed;
 			CenterPoint.Rotate(Vector3.forward * Time.deltaTime * speed);
 		}
 		// Runs only after the spin finishes, so the award reads the final resting angle.
