@@ -132,14 +132,14 @@ public class UIAnimation : MonoBehaviour
 		showing = true;
 		float timer = 0;
 		timer += Time.deltaTime;
-		Vector3 temp;
-		temp.z = 0;
+		Vector3 scale;
+		scale.z = 0;
 		while (timer < tipTime) {
 			yield return 1;
 			timer += Time.deltaTime;
-			temp.x = anic.Evaluate(timer/tipTime);
-			temp.y = anic.Evaluate(timer/tipTime);
-			rct.localScale = temp;
+			scale.x = anic.Evaluate(timer/tipTime);
+			scale.y = anic.Evaluate(timer/tipTime);
+			rct.localScale = scale;
 		}
 		rct.gameObject.SetActive(false);
 		showing = false;
